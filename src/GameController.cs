@@ -309,6 +309,7 @@ public class GameController : MonoBehaviour
 		FirstPattern = settings.FirstPattern;
 		additionalPatterns = settings.additionalPatterns;
 		am = FindObjectOfType<AudioManager>();
+		am.SwitchMute(loadedData.muted);
 		am.Play("Ambient");
 
 		// initialize callbacks for audio mute
@@ -1301,7 +1302,7 @@ public class GameController : MonoBehaviour
 		if (State == States.gameover)
 			GameoverScreen.SetActive(true);
 		if (State == States.win)
-			WinScreen.SetActive(false);
+			WinScreen.SetActive(true);
 		ShopScreen.SetActive(false);
 		Camera.main.transform.DORotate(new Vector3(10, 0, 0), 0.5f);
 	}

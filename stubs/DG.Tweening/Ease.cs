@@ -1,0 +1,12 @@
+// Stand-in for DOTween (tweening library): the ease curves a tween can follow.
+namespace DG.Tweening
+{
+	public enum Ease
+	{
+		Unset,
+		Linear,
+		InBack,
+		InOutSine,
+		OutQuad
+	}
+}

@@ -1,0 +1,33 @@
+// Stand-in for Unity's UnityEngine.Material: nothing is drawn; a shader and the float properties set on it.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Material : Object
+	{
+		private Dictionary<int, float> floats = new Dictionary<int, float>();
+		public Shader shader;
+
+		public Material(Shader shader)
+		{
+			this.shader = shader;
+		}
+
+		public Material(Material source)
+		{
+			name = source.name;
+			shader = source.shader;
+			floats = new Dictionary<int, float>(source.floats);
+		}
+
+		public void SetFloat(int nameID, float value)
+		{
+			floats[nameID] = value;
+		}
+
+		public float GetFloat(int nameID)
+		{
+			return floats.TryGetValue(nameID, out float value) ? value : 0;
+		}
+	}
+}

@@ -1,0 +1,13 @@
+// Stand-in for Unity's UnityEngine.ParticleSystem: nothing is emitted; it records that it plays.
+namespace UnityEngine
+{
+	public class ParticleSystem : Component
+	{
+		public bool isPlaying { get; private set; }
+
+		public void Play()
+		{
+			isPlaying = true;
+		}
+	}
+}
