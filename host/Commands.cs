@@ -20,6 +20,7 @@ public static class Commands
 		string[] words = line.Split(' ', 2);
 		string arg = words.Length > 1 ? words[1] : null;
 		GameController gc = Object.FindObjectOfType<GameController>();
+		string scene = SceneManager.GetActiveScene().name;
 		switch (words[0])
 		{
 			case "tap":
@@ -69,6 +70,9 @@ public static class Commands
 				Console.WriteLine("unknown command: " + words[0]);
 				break;
 		}
+		// A scene loaded at the end of the command's frame starts before the next command.
+		if (SceneManager.GetActiveScene().name != scene)
+			Engine.Frame();
 	}
 
 	// A scene button calling one of GameController's public methods, with an optional argument.
