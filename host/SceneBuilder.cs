@@ -48,6 +48,7 @@ public static class SceneBuilder
 	public static void Start(string dataPath)
 	{
 		Application.persistentDataPath = dataPath;
+		System.IO.Directory.CreateDirectory(dataPath);
 		if (Application.platform == RuntimePlatform.Android)
 			SystemInfo.operatingSystem = "Android OS 7.1.2 / API-25 (N2G47H)";
 		Engine.sceneCount = 6;
