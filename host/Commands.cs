@@ -42,7 +42,11 @@ public static class Commands
 				Engine.Frame();
 				break;
 			case "touch":
-				Engine.Touch(GameObject.Find(arg), GameObject.Find("Player/SoftStickman_2/Head"));
+				GameObject target = GameObject.Find(arg);
+				if (target == null)
+					Console.WriteLine("no active object " + arg);
+				else
+					Engine.Touch(target, GameObject.Find("Player/SoftStickman_2/Head"));
 				Engine.Frame();
 				break;
 			case "key":

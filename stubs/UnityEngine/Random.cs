@@ -3,7 +3,7 @@ namespace UnityEngine
 {
 	public static class Random
 	{
-		private static System.Random random = new System.Random(1);
+		private static System.Random random = new System.Random(3);
 
 		public static float Range(float minInclusive, float maxInclusive)
 		{
