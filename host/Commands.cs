@@ -20,7 +20,6 @@ public static class Commands
 		string[] words = line.Split(' ', 2);
 		string arg = words.Length > 1 ? words[1] : null;
 		GameController gc = Object.FindObjectOfType<GameController>();
-		string scene = SceneManager.GetActiveScene().name;
 		switch (words[0])
 		{
 			case "tap":
@@ -75,7 +74,7 @@ public static class Commands
 				break;
 		}
 		// A scene loaded at the end of the command's frame starts before the next command.
-		if (SceneManager.GetActiveScene().name != scene)
+		if (Object.FindObjectOfType<GameController>() != gc)
 			Engine.Frame();
 	}
 
@@ -85,7 +84,15 @@ public static class Commands
 		MethodInfo method = typeof(GameController).GetMethod(words[0]);
 		ParameterInfo[] parameters = method.GetParameters();
 		object[] args = parameters.Select(p => words.Length > 1 ? Convert.ChangeType(words[1], p.ParameterType, CultureInfo.InvariantCulture) : p.DefaultValue).ToArray();
-		method.Invoke(gc, args);
+		try
+		{
+			method.Invoke(gc, args);
+		}
+		catch (TargetInvocationException e)
+		{
+			// As the engine does for a button's listener: the error is printed and the game goes on.
+			Debug.LogError(e.InnerException);
+		}
 	}
 
 	static void Material(string shader)

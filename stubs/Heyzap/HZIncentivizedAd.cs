@@ -1,7 +1,5 @@
 // Stand-in for Heyzap (ad network SDK): the rewarded ad, available after a fetch and used up by a show,
 // whose result is `result`.
-using UnityEngine;
-
 namespace Heyzap
 {
 	public static class HZIncentivizedAd
@@ -32,17 +30,8 @@ namespace Heyzap
 
 		public static void Show()
 		{
-			if (!fetched)
-			{
-				Send("failed");
-				return;
-			}
-			Debug.Log("HZIncentivizedAd::Show rewarded video, " + result);
+			HeyzapAds.Show(fetched, "HZIncentivizedAd", Send, result);
 			fetched = false;
-			Send("show");
-			HeyzapAds.SendNetworkCallback("show");
-			Send(result);
-			Send("hide");
 		}
 
 		static void Send(string adState)

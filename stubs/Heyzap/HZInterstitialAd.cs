@@ -1,7 +1,5 @@
 // Stand-in for Heyzap (ad network SDK): the interstitial ad, fetched once the SDK started and fetched
 // again after each show.
-using UnityEngine;
-
 namespace Heyzap
 {
 	public static class HZInterstitialAd
@@ -23,17 +21,7 @@ namespace Heyzap
 
 		public static void Show()
 		{
-			if (!fetched)
-			{
-				Send("failed");
-				return;
-			}
-			Debug.Log("HZInterstitialAd::Show interstitial");
-			fetched = false;
-			Send("show");
-			HeyzapAds.SendNetworkCallback("show");
-			Send("hide");
-			fetched = true;
+			HeyzapAds.Show(fetched, "HZInterstitialAd", Send, null);
 		}
 
 		static void Send(string adState)

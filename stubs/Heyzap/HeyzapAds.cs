@@ -1,5 +1,6 @@
 // Stand-in for Heyzap (ad network SDK): starts the SDK, which fetches interstitials, and passes the
 // consent flag and the test suite request on by printing them.
+using System;
 using UnityEngine;
 
 namespace Heyzap
@@ -11,7 +12,7 @@ namespace Heyzap
 		public delegate void NetworkCallbackListener(string network, string callback);
 
 		internal static bool started;
-		internal static NetworkCallbackListener networkListener;
+		private static NetworkCallbackListener networkListener;
 
 		public static void Start(string publisherId, int flags)
 		{
@@ -25,11 +26,22 @@ namespace Heyzap
 			networkListener = listener;
 		}
 
-		// Every ad here is served by Heyzap's own network.
-		internal static void SendNetworkCallback(string callback)
+		// Shows an ad: its listener hears "show", the result if any, then "hide" (an ad not fetched: "failed");
+		// every ad here is served by Heyzap's own network.
+		internal static void Show(bool fetched, string ad, Action<string> send, string result)
 		{
+			if (!fetched)
+			{
+				send("failed");
+				return;
+			}
+			Debug.Log(ad + "::Show " + result);
+			send("show");
 			if (networkListener != null)
-				networkListener("heyzap", callback);
+				networkListener("heyzap", "show");
+			if (result != null)
+				send(result);
+			send("hide");
 		}
 
 		public static void ShowMediationTestSuite()
