@@ -1,15 +1,9 @@
-// Stand-in for Unity's UnityEngine.KeyCode: a few keys, with Unity's values.
+// Stand-in for Unity's UnityEngine.KeyCode: the arrow keys the wheel uses, with Unity's values.
 namespace UnityEngine
 {
 	public enum KeyCode
 	{
-		None = 0,
-		Return = 13,
-		Escape = 27,
-		Space = 32,
 		UpArrow = 273,
-		DownArrow = 274,
-		RightArrow = 275,
-		LeftArrow = 276
+		DownArrow = 274
 	}
 }

@@ -3,11 +3,8 @@ namespace UnityEngine
 {
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying { get; private set; }
-
 		public void Play()
 		{
-			isPlaying = true;
 		}
 	}
 }

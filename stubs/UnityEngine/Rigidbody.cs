@@ -1,5 +1,5 @@
-// Stand-in for Unity's UnityEngine.Rigidbody: no simulation; a torque changes the angular velocity
-// (mass and inertia 1, the body's rotation ignored), capped by maxAngularVelocity.
+// Stand-in for Unity's UnityEngine.Rigidbody: no simulation; a torque applied as an acceleration changes
+// the angular velocity by torque × fixedDeltaTime (the body's rotation ignored), capped by maxAngularVelocity.
 using System;
 
 namespace UnityEngine
@@ -11,9 +11,7 @@ namespace UnityEngine
 
 		public void AddRelativeTorque(Vector3 torque, ForceMode mode)
 		{
-			if (mode == ForceMode.Force || mode == ForceMode.Acceleration)
-				torque = torque * Time.fixedDeltaTime;
-			angularVelocity += torque;
+			angularVelocity += torque * Time.fixedDeltaTime;
 			Vector3 v = angularVelocity;
 			float length = (float)Math.Sqrt(v.x * v.x + v.y * v.y + v.z * v.z);
 			if (length > maxAngularVelocity)
