@@ -117,7 +117,8 @@ public static class Commands
 			Console.WriteLine("angular velocity " + wheel.GetComponent<Rigidbody>().angularVelocity + ", motion amount " + wheel.motionVectorRenderer.material.GetFloat(Shader.PropertyToID("_MotionAmount")));
 			return;
 		}
-		Console.WriteLine("State " + gc.State + ", level " + gc.currentLevel + ", Score " + gc.Score + " / " + gc.targetScore + ", Coins " + gc.Coins + ", best " + gc.highScore);
+		Console.WriteLine("State " + gc.State + ", level " + gc.currentLevel + ", Score " + gc.Score + " / " + gc.targetScore + ", Coins " + gc.Coins + ", best " + gc.highScore
+			+ (AudioListener.pause ? ", audio paused" : ""));
 		Console.WriteLine("focus " + gc.player.focus.transform.position.y.ToString("0.00") + ", camera " + Camera.main.transform.position.y.ToString("0.00")
 			+ ", fall detector " + Object.FindObjectOfType<FallDetector>().transform.position.y.ToString("0.00"));
 		Transform canvas = GameObject.Find("CanvasOverlay").transform;
@@ -126,6 +127,7 @@ public static class Commands
 				Console.WriteLine(canvas.GetChild(i).name + ": " + string.Join(", ", Texts(canvas.GetChild(i))));
 	}
 
+	// The active texts below t, and the active buttons that have none.
 	static IEnumerable<string> Texts(Transform t)
 	{
 		for (int i = 0; i < t.childCount; i++)
@@ -136,6 +138,8 @@ public static class Commands
 			Text text = child.GetComponent<Text>();
 			if (text != null && !string.IsNullOrEmpty(text.text))
 				yield return child.name + " \"" + text.text + "\"";
+			else if (child.GetComponent<Button>() != null && child.childCount == 0)
+				yield return child.name;
 			foreach (string s in Texts(child))
 				yield return s;
 		}

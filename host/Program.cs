@@ -10,12 +10,14 @@ public static class Program
 	public static void Main(string[] args)
 	{
 		string data = Environment.GetEnvironmentVariable("GAME_DATA") ?? "gamedata";
-		for (int i = 0; i + 1 < args.Length; i += 2)
+		for (int i = 0; i < args.Length; i++)
 		{
 			if (args[i] == "--platform")
-				Application.platform = Enum.Parse<RuntimePlatform>(args[i + 1]);
+				Application.platform = Enum.Parse<RuntimePlatform>(args[++i]);
 			else if (args[i] == "--data")
-				data = args[i + 1];
+				data = args[++i];
+			else if (args[i] == "--consent-country")
+				TelbetorPromo.countryGdpr = true;
 		}
 		SceneBuilder.Start(Path.GetFullPath(data));
 		string line;

@@ -78,6 +78,7 @@ public class AdsTests : GameTest
 		Play();
 		Assert.True(Shown("GameOverScreen/WatchVideo"));
 		Play();
+		Assert.Equal(0, Count("TelbetorPromo::ShowTelbetorSquare"));
 		Play();
 		Assert.Equal(1, Count("TelbetorPromo::ShowTelbetorSquare"));
 		Assert.False(AudioListener.pause);

@@ -199,7 +199,10 @@ public class ClimbTests : GameTest
 	{
 		Start(before: () => Save(new SaveGame { CurrentLevel = 3 }));
 		Text text = GameObject.Find("Zeppelin_score/screen/Canvas/Text").GetComponent<Text>();
-		foreach (int score in new[] { 25, 50, 100 })
+		gc.Score = 25;
+		Engine.Frame();
+		Assert.NotEqual("25", text.text);
+		foreach (int score in new[] { 50, 100 })
 		{
 			gc.Score = score;
 			Engine.Frame();

@@ -18,6 +18,7 @@ public class PartsTests : GameTest
 		Sound coins = Array.Find(am.sounds, s => s.name == "coins");
 		am.Play("coins");
 		Assert.InRange(coins.source.volume, 0.95f, 1.05f);
+		Assert.NotEqual(1f, coins.source.volume);
 		Assert.InRange(coins.source.pitch, 0.95f, 1.05f);
 		Assert.NotEqual(1f, coins.source.pitch);
 		am.Play("coins", 2f);

@@ -23,13 +23,12 @@ public class ShopTests : GameTest
 		Run("call UnlockCloth");
 		Assert.Equal(150, gc.Coins);
 		Assert.True(Shown("NewItemOverlay"));
-		string kind = Saved.UnlockedHats.Count == 2 ? "Hats" : "Backs";
-		string item = kind == "Hats" ? "Cap" : "Cape";
-		Assert.Equal(3, Saved.UnlockedHats.Count + Saved.UnlockedBacks.Count);
-		Run("press CanvasOverlay/ShopScreen/" + kind + "/" + item, "press CanvasOverlay/ShopScreen/Hats/Crown");
-		Assert.Equal(item, kind == "Hats" ? Saved.Hat : Saved.Back);
-		Assert.NotEqual("Crown", Saved.Hat);
-		Assert.True(GameObject.Find("Player/SoftStickman_2/" + kind + "/" + item));
+		// The engine stand-in's fixed seed unlocks a hat.
+		Assert.Equal(new[] { "EmptyHat", "Cap" }, Saved.UnlockedHats);
+		Assert.Single(Saved.UnlockedBacks);
+		Run("press CanvasOverlay/ShopScreen/Hats/Cap", "press CanvasOverlay/ShopScreen/Hats/Crown");
+		Assert.Equal("Cap", Saved.Hat);
+		Assert.True(GameObject.Find("Player/SoftStickman_2/Hats/Cap"));
 		Run("call HideShop");
 		Assert.False(Shown("ShopScreen"));
 		Assert.True(Shown("WelcomeScreen"));
@@ -46,7 +45,7 @@ public class ShopTests : GameTest
 		Assert.False(Shown("ShopScreen/UnlockRandom"));
 		Run("call UnlockCloth");
 		Assert.Equal(100, gc.Coins);
-		Run("call HideShop", "call ShowShop");
+		Run("call Restart", "call ShowShop");
 		Assert.False(Shown("ShopScreen/UnlockRandom"));
 	}
 

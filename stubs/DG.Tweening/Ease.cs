@@ -3,8 +3,6 @@ namespace DG.Tweening
 {
 	public enum Ease
 	{
-		Unset,
-		Linear,
 		InBack,
 		InOutSine,
 		OutQuad

@@ -48,8 +48,6 @@ namespace DG.Tweening
 		{
 			switch (ease)
 			{
-				case Ease.Linear:
-					return t;
 				case Ease.InBack:
 					const float overshoot = 1.70158f;
 					return t * t * ((overshoot + 1) * t - overshoot);

@@ -23,7 +23,8 @@ namespace UnityEngine.Purchasing
 				store.Restore();
 		}
 
-		// Host side: the player owns this product (by its id), as if it had been paid for.
+		// For a test's own call only (the host never calls it): the player owns this product (by its id),
+		// as if it had been paid for.
 		public static void MarkBought(string id)
 		{
 			bought.Add(id);

@@ -9,7 +9,7 @@ public static class TelbetorPromo
 	public static Action<bool> OnGdprConsentChanged;
 	public static Action<bool> OnAudioMuteSwitch;
 
-	// Host side: whether the player's country asks for consent.
+	// Host side (--consent-country): whether the player's country asks for consent.
 	public static bool countryGdpr;
 
 	private static bool gdprOptin;

@@ -3,7 +3,6 @@ namespace UnityEngine
 {
 	public enum HideFlags
 	{
-		None = 0,
 		HideInHierarchy = 1,
 		DontSave = 52
 	}

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Material: nothing is drawn; a shader and the float properties set on it.
+// Stand-in for Unity's UnityEngine.Material: nothing is drawn; it keeps the float properties set on it.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -6,17 +6,14 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		private Dictionary<int, float> floats = new Dictionary<int, float>();
-		public Shader shader;
 
 		public Material(Shader shader)
 		{
-			this.shader = shader;
 		}
 
 		public Material(Material source)
 		{
 			name = source.name;
-			shader = source.shader;
 			floats = new Dictionary<int, float>(source.floats);
 		}
 

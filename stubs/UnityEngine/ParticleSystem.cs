@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.ParticleSystem: nothing is emitted; it records that it plays.
+// Stand-in for Unity's UnityEngine.ParticleSystem: nothing is emitted and Play does nothing.
 namespace UnityEngine
 {
 	public class ParticleSystem : Component

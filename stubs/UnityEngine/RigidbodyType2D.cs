@@ -4,7 +4,6 @@ namespace UnityEngine
 	public enum RigidbodyType2D
 	{
 		Dynamic = 0,
-		Kinematic = 1,
 		Static = 2
 	}
 }
