@@ -273,7 +273,7 @@ public class GameController : MonoBehaviour
 		//calls in GameController::Awake() are done once per whole game session, not per scene
 		if (!isGameInitialized)
 		{
-			sessionsCount += 1;
+			sessionsCount = loadedData.sessionsCount + 1;
 			if (!noAdsPurchased)
 			{
 				TelbetorPromo.RequestTelbetorPromo();
@@ -1139,6 +1139,7 @@ public class GameController : MonoBehaviour
 
 	public void HideReviveScreen(bool revive)
 	{
+		tweener.Kill();
 		ReviveScreen.SetActive(false);
 		if (!revive)
 		{

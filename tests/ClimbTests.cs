@@ -158,6 +158,9 @@ public class ClimbTests : GameTest
 			Assert.Equal(GameController.States.revive, gc.State);
 			Run(decline);
 			Assert.Equal(GameController.States.gameover, gc.State);
+			int overs = GameController.gameOversCount;
+			Run("wait 8");
+			Assert.Equal(overs, GameController.gameOversCount);
 		}
 		Heyzap.HZIncentivizedAd.result = "incentivized_result_complete";
 		Heyzap.HZIncentivizedAd.Fetch();
