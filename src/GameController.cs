@@ -59,7 +59,7 @@ public class GameController : MonoBehaviour
 
 	private const float INTERSTITIAL_AD_TIMEOUT = 50f;
 
-	private const int TELBETOR_THUMBNAIL_FREQUIENCY = 5;
+	private const int TELBETOR_THUMBNAIL_FREQUENCY = 5;
 
 	private const int GAMEOVERS_TO_RATE_GAME_ATTEMPT = 10;
 
@@ -557,7 +557,7 @@ public class GameController : MonoBehaviour
 		}
 
 		//shows up a promo if any Ads are not shown and promo itself is loaded
-		if (!noAdsPurchased && State == States.gameover && !showRewardedVideoAdButton && !adJustCalled && (gameOversCount % TELBETOR_THUMBNAIL_FREQUIENCY == 0))
+		if (!noAdsPurchased && State == States.gameover && !showRewardedVideoAdButton && !adJustCalled && (gameOversCount % TELBETOR_THUMBNAIL_FREQUENCY == 0))
 		{
 			Debug.Log("GameController::ManageAdsAndButtons, TelbetorPromo.ShowTelbetorSquare()");
 			var currentDisplayScale = DeviceDisplay.scaleFactor;
@@ -649,15 +649,15 @@ public class GameController : MonoBehaviour
 
 	public void BuyNoAds()
 	{
-		Debug.Log("GameController::ByNoAds: clicked");
+		Debug.Log("GameController::BuyNoAds: clicked");
 		if (Purchaser.inst != null && Purchaser.inst.IsInitialized())
 		{
-			Debug.Log("GameController::ByNoAds: call Purchaser.inst.BuyNonConsumable");
+			Debug.Log("GameController::BuyNoAds: call Purchaser.inst.BuyNonConsumable");
 			Purchaser.inst.BuyNonConsumable(Purchaser.productIDNonConsumable);
 		}
 		else
 		{
-			Debug.Log("GameController::ByNoAds: Purchaser is not initialized, call SetupPurchases()");
+			Debug.Log("GameController::BuyNoAds: Purchaser is not initialized, call SetupPurchases()");
 
 			//next invokation (after BuyNonConsumable) must happen only in case of success init
 			Action<bool> initCompleted = null;
@@ -665,12 +665,12 @@ public class GameController : MonoBehaviour
 			{
 				if (success)
 				{
-					Debug.Log("GameController::ByNoAds: init succeeded, call Purchaser.inst.BuyNonConsumable");
+					Debug.Log("GameController::BuyNoAds: init succeeded, call Purchaser.inst.BuyNonConsumable");
 					Purchaser.inst.BuyNonConsumable(Purchaser.productIDNonConsumable);
 				}
 				else
 				{
-					Debug.Log("GameController::ByNoAds: init failed");
+					Debug.Log("GameController::BuyNoAds: init failed");
 				}
 				// Unsubscribing here stops a later init from firing a second purchase.
 				Purchaser.OnInitializeCompleted -= initCompleted;
@@ -782,8 +782,8 @@ public class GameController : MonoBehaviour
 		{
 			// Submits the greater of the saved best and the current score, as the high score may
 			// not be updated yet this run.
-			GameServices.inst.SendScoreToLeaderbord(GetLeaderBoardId_HighScore(), Math.Max((int)highScore, Score));
-			GameServices.inst.SendScoreToLeaderbord(GetLeaderBoardId_Level(), (int)currentLevel);
+			GameServices.inst.SendScoreToLeaderboard(GetLeaderBoardId_HighScore(), Math.Max((int)highScore, Score));
+			GameServices.inst.SendScoreToLeaderboard(GetLeaderBoardId_Level(), (int)currentLevel);
 		}
 	}
 
@@ -843,7 +843,7 @@ public class GameController : MonoBehaviour
 		}
 		else if (Application.platform == RuntimePlatform.Android)
 		{
-			int requaredAPIVersion = 26;
+			int requiredAPIVersion = 26;
 			int AndroidAPIVersion = 0;
 			String operationSystem = SystemInfo.operatingSystem;
 			try
@@ -858,7 +858,7 @@ public class GameController : MonoBehaviour
 			}
 
 			// Below API 26 the image file is attached. From 26 on only text is shared.
-			if (AndroidAPIVersion < requaredAPIVersion)
+			if (AndroidAPIVersion < requiredAPIVersion)
 			{
 				NativeShare.Share(text, filePath, "", "", "image/png", true, "");
 			}
@@ -1047,18 +1047,18 @@ public class GameController : MonoBehaviour
 
 		this.Save();
 		MakeScreenshot();
-		StartCoroutine(WaintAndShowWin());
+		StartCoroutine(WaitAndShowWin());
 		if (GameServices.inst != null)
 		{
-			GameServices.inst.SendScoreToLeaderbord(GetLeaderBoardId_HighScore(), Math.Max((int)highScore, Score));
-			GameServices.inst.SendScoreToLeaderbord(GetLeaderBoardId_Level(), (int)currentLevel);
+			GameServices.inst.SendScoreToLeaderboard(GetLeaderBoardId_HighScore(), Math.Max((int)highScore, Score));
+			GameServices.inst.SendScoreToLeaderboard(GetLeaderBoardId_Level(), (int)currentLevel);
 		}
 		GameController.playCountWithoutWatchingAds++;
 		GameController.playCountWithoutConsumingGifts++;
 		ManageAdsAndButtons();
 	}
 
-	private IEnumerator WaintAndShowWin()
+	private IEnumerator WaitAndShowWin()
 	{
 		yield return new WaitForSeconds(1);
 		WinScreen.SetActive(true);
@@ -1124,14 +1124,14 @@ public class GameController : MonoBehaviour
 		// when it ends. It must be killed before an ad starts.
 		tweener = DOTween.To(x => slider.value = x, 100, 0, 8).SetEase(Ease.InOutSine)
 			.OnComplete(() => HideReviveScreen(false));
-		StartCoroutine(WaintAndShowNoRevive());
+		StartCoroutine(WaitAndShowNoRevive());
 
 		// The hands are frozen while the revive screen is up. Revive makes them dynamic again.
 		player.handLeft.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Static;
 		player.handRight.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Static;
 	}
 
-	private IEnumerator WaintAndShowNoRevive()
+	private IEnumerator WaitAndShowNoRevive()
 	{
 		yield return new WaitForSeconds(1);
 		ReviveScreen.transform.Find("No").gameObject.SetActive(true);
@@ -1239,7 +1239,7 @@ public class GameController : MonoBehaviour
 		// Counters are bumped before ManageAdsAndButtons, so its frequency checks see this game
 		// over.
 		GameController.gameOversCount++;
-		if (GameServices.inst != null) GameServices.inst.SendScoreToLeaderbord(GetLeaderBoardId_HighScore(), Math.Max((int)highScore, Score));
+		if (GameServices.inst != null) GameServices.inst.SendScoreToLeaderboard(GetLeaderBoardId_HighScore(), Math.Max((int)highScore, Score));
 		ManageAdsAndButtons();
 
 		//if rate game proposal wasn't shown - show it every X sessions

@@ -43,16 +43,16 @@ public class GameServices : MonoBehaviour
 		Social.ShowLeaderboardUI();
 	}
 
-	public void SendScoreToLeaderbord(string id, int score)
+	public void SendScoreToLeaderboard(string id, int score)
 	{
 		if (!IsInitialized())
 		{
-			Debug.Log("GameServices::SendScoreToLeaderbord not signed in");
+			Debug.Log("GameServices::SendScoreToLeaderboard not signed in");
 			return;
 		}
 		Social.ReportScore(score, id, success =>
 		{
-			Debug.Log("GameServices::SendScoreToLeaderbord " + id + " " + score + ": " + success);
+			Debug.Log("GameServices::SendScoreToLeaderboard " + id + " " + score + ": " + success);
 		});
 	}
 }
