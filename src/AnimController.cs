@@ -27,12 +27,12 @@ public class AnimController : MonoBehaviour
     {
 		gc = GetComponent<GameController>();
 
-		LevelSettings l = FindObjectOfType<LevelSettings>();
+		LevelSettings levelSettings = FindObjectOfType<LevelSettings>();
 
-		// A LevelSettings must exist in the scene, since l is used without a check.
-		for(int i = 0; i < l.boatsOff.Length; i++)
+		// A LevelSettings must exist in the scene, since it is used without a check.
+		for(int i = 0; i < levelSettings.boatsOff.Length; i++)
         {
-			l.boatsOff[i].SetActive(false);
+			levelSettings.boatsOff[i].SetActive(false);
         }
 
 		GameObject go;

@@ -406,8 +406,8 @@ public class GameController : MonoBehaviour
 		SelectCloth.WearHat(SelectCloth.FindHatByName(loadedData.Hat));
 		SelectCloth.WearBack(SelectCloth.FindBackByName(loadedData.Back));
 
-		canvas.transform.Find("NewItemOverlay").gameObject.transform.Find("UnlockText").GetComponent<Text>().text = "获取金币!";
-		canvas.transform.Find("NewItemOverlay").gameObject.transform.Find("AwesomeButton").gameObject.transform.GetChild(0).GetComponent<Text>().text = "太棒了!";
+		canvas.transform.Find("NewItemOverlay").Find("UnlockText").GetComponent<Text>().text = "获取金币!";
+		canvas.transform.Find("NewItemOverlay").Find("AwesomeButton").GetChild(0).GetComponent<Text>().text = "太棒了!";
 	}
 
 	//removes no ads purchase buttons from out managed UI
@@ -496,33 +496,33 @@ public class GameController : MonoBehaviour
 			SetupGameServices();
 		}
 
-		GameObject currScreen = null;
+		GameObject watchVideoButton = null;
 		if (State == States.win)
 		{
-			currScreen = WinScreen.transform.Find("WatchVideo").gameObject;
+			watchVideoButton = WinScreen.transform.Find("WatchVideo").gameObject;
 		}
 		if (State == States.gameover)
 		{
-			currScreen = GameoverScreen.transform.Find("WatchVideo").gameObject;
+			watchVideoButton = GameoverScreen.transform.Find("WatchVideo").gameObject;
 		}
 
-		if (currScreen != null)
+		if (watchVideoButton != null)
 		{
-			currScreen.SetActive(false);
+			watchVideoButton.SetActive(false);
 		}
 
 		//check interstitial ad frequency
-		bool adJustCalled = false;
+		bool interstitialAdShown = false;
 
 		//it's better to show rewarded getCoins video not at every win/lose, hide it in 2 of 3 cases
 		bool showRewardedVideoAdButton = false;
 
-		if (currScreen != null)
+		if (watchVideoButton != null)
 		{
 			// The rewarded button shows when gameOversCount is a multiple of 3, which includes 0.
 			// A win before any loss therefore always shows it.
 			showRewardedVideoAdButton = (gameOversCount) % REWARDED_VIDEO_PROMPT_FREQUENCY == 0;
-			currScreen.SetActive(showRewardedVideoAdButton);
+			watchVideoButton.SetActive(showRewardedVideoAdButton);
 		}
 
 		float timeSpentFromLastAdShow = Time.time - lastAdShowTime;
@@ -545,7 +545,7 @@ public class GameController : MonoBehaviour
 			if (!noAdsPurchased)
 			{
 				Ads.inst.ShowInterstitialAd();
-				adJustCalled = true;
+				interstitialAdShown = true;
 			}
 		}
 
@@ -557,7 +557,7 @@ public class GameController : MonoBehaviour
 		}
 
 		//shows up a promo if any Ads are not shown and promo itself is loaded
-		if (!noAdsPurchased && State == States.gameover && !showRewardedVideoAdButton && !adJustCalled && (gameOversCount % TELBETOR_THUMBNAIL_FREQUENCY == 0))
+		if (!noAdsPurchased && State == States.gameover && !showRewardedVideoAdButton && !interstitialAdShown && (gameOversCount % TELBETOR_THUMBNAIL_FREQUENCY == 0))
 		{
 			Debug.Log("GameController::ManageAdsAndButtons, TelbetorPromo.ShowTelbetorSquare()");
 			var currentDisplayScale = DeviceDisplay.scaleFactor;
@@ -830,11 +830,10 @@ public class GameController : MonoBehaviour
 		string text = string.Format(SHARE_TEXT, this.Score, link);
 		Debug.Log("GameController::Share(), message: " + text);
 
-		string filePath = null;
 		// The bundled texture is re-encoded and written to persistent storage on each share, so
 		// NativeShare gets a file path.
 		byte[] bytes = (Resources.Load(SHARE_IMAGE_NAME) as Texture2D).EncodeToPNG();
-		filePath = Path.Combine(Application.persistentDataPath, SHARE_IMAGE_NAME+".png");
+		string filePath = Path.Combine(Application.persistentDataPath, SHARE_IMAGE_NAME+".png");
 		File.WriteAllBytes(filePath, bytes);
 
 		if (Application.platform == RuntimePlatform.IPhonePlayer)
@@ -844,21 +843,21 @@ public class GameController : MonoBehaviour
 		else if (Application.platform == RuntimePlatform.Android)
 		{
 			int requiredAPIVersion = 26;
-			int AndroidAPIVersion = 0;
-			String operationSystem = SystemInfo.operatingSystem;
+			int androidAPIVersion = 0;
+			string operatingSystem = SystemInfo.operatingSystem;
 			try
 			{
 				// Reads the two characters after "API-" in the OS string. If parsing fails the
 				// version stays 0, which takes the image-share branch below.
-				AndroidAPIVersion = System.Convert.ToInt32(operationSystem.Substring(operationSystem.IndexOf("API-") + 4, 2));
+				androidAPIVersion = System.Convert.ToInt32(operatingSystem.Substring(operatingSystem.IndexOf("API-") + 4, 2));
 			}
 			catch (System.Exception)
 			{
-				Debug.Log("GameController::Share(), cant parse operatingSystem: " + operationSystem);
+				Debug.Log("GameController::Share(), cant parse operatingSystem: " + operatingSystem);
 			}
 
 			// Below API 26 the image file is attached. From 26 on only text is shared.
-			if (AndroidAPIVersion < requiredAPIVersion)
+			if (androidAPIVersion < requiredAPIVersion)
 			{
 				NativeShare.Share(text, filePath, "", "", "image/png", true, "");
 			}
@@ -1004,10 +1003,10 @@ public class GameController : MonoBehaviour
 			// 5 uses 0–13, limited by the pool size.
 			loadPattern = patterns[UnityEngine.Random.Range(0, Mathf.Min(patterns.Length, 10 + (int)currentLevel - 1))];
 		}
-		GameObject newMesh = Instantiate(loadPattern, nextPatternStart, Quaternion.identity);
-		if (newMesh.GetComponent<LevelPart>().FinishPoint != null)
+		GameObject newPattern = Instantiate(loadPattern, nextPatternStart, Quaternion.identity);
+		if (newPattern.GetComponent<LevelPart>().FinishPoint != null)
 		{
-			nextPatternStart = newMesh.GetComponent<LevelPart>().FinishPoint.transform.position;
+			nextPatternStart = newPattern.GetComponent<LevelPart>().FinishPoint.transform.position;
 			// 25% of patterns get a coin near their end point, offset up to half a unit sideways
 			// and up to 3 units below.
 			if (UnityEngine.Random.Range(0f, 1f) > 0.75f)
@@ -1099,7 +1098,7 @@ public class GameController : MonoBehaviour
 
 		// The remaining count is shown as at least 1, so "0 left" never appears.
 		almost.GetComponent<Text>().text = "再爬 " + (((targetScore - Score) <= 0) ? 1 : (targetScore - Score)) + " 个就可以完成这一关了!";
-		almostHS.GetComponent<Text>().text = "只要爬 " + ((highScore) - (Score)) + " 个就能创新记录!";
+		almostHS.GetComponent<Text>().text = "只要爬 " + (highScore - Score) + " 个就能创新记录!";
 		reviveS.GetComponent<Text>().text = "继续?";
 		revive.GetComponent<Text>().text = "继续?";
 
@@ -1155,19 +1154,19 @@ public class GameController : MonoBehaviour
 	public void Revive()
 	{
 		this.revived = true;
-		float Y = 5f;
+		float lift = 5f;
 		Rigidbody2D handLeftRB = player.handLeft.GetComponent<Rigidbody2D>();
 		Rigidbody2D handRightRB = player.handRight.GetComponent<Rigidbody2D>();
 		// Near the top, the lift is capped so the player stays 3 below the target. The fall
 		// detector moves by that amount less 3. Otherwise the player is lifted 5 units.
 		if (player.focus.transform.position.y >= targetScore - 3)
 		{
-			Y = targetScore - 3 - player.focus.transform.position.y;
-			FindObjectOfType<FallDetector>().gameObject.transform.position += Vector3.up * (Y - 3);
+			lift = targetScore - 3 - player.focus.transform.position.y;
+			FindObjectOfType<FallDetector>().transform.position += Vector3.up * (lift - 3);
 		}
-		handLeftRB.transform.position += Vector3.up * Y;
-		handRightRB.transform.position += Vector3.up * Y;
-		GameObject.Find("Player/SoftStickman_2").transform.position += Vector3.up * Y;
+		handLeftRB.transform.position += Vector3.up * lift;
+		handRightRB.transform.position += Vector3.up * lift;
+		GameObject.Find("Player/SoftStickman_2").transform.position += Vector3.up * lift;
 		handLeftRB.bodyType = RigidbodyType2D.Dynamic;
 		handRightRB.bodyType = RigidbodyType2D.Dynamic;
 		ledgeSave.SetActive(true);
@@ -1224,7 +1223,7 @@ public class GameController : MonoBehaviour
 		GameoverScreen.transform.Find("btnFacebook").gameObject.SetActive(false);
 		GameoverScreen.transform.Find("btnInstagram").gameObject.SetActive(false);
 		//failed level completion percentage 
-		GameoverScreen.transform.Find("Score").gameObject.GetComponent<Text>().text = ((float)Score / (float)targetScore * 100f).ToString("#") + "% 完成";
+		GameoverScreen.transform.Find("Score").gameObject.GetComponent<Text>().text = ((float)Score / targetScore * 100f).ToString("#") + "% 完成";
 		if(Score >= targetScore)
 			GameoverScreen.transform.Find("Score").gameObject.GetComponent<Text>().text = "99% 完成";
 		
@@ -1336,11 +1335,11 @@ public class GameController : MonoBehaviour
 		if (Coins < SelectCloth.ClothPrice) return;
 		// Picks hats (1) or backs (2) at random. If one kind is all unlocked, it switches to the
 		// other. If both are, it returns before any coins are spent.
-		int rd = UnityEngine.Random.Range(0f, 1f) <= 0.5 ? 2 : 1;
-		if (rd == 1 && HatList.Count == loadedData.UnlockedHats.Count)
-			rd = 2;
-		if (rd == 2 && BackList.Count == loadedData.UnlockedBacks.Count)
-			rd = 1;
+		int kind = UnityEngine.Random.Range(0f, 1f) <= 0.5 ? 2 : 1;
+		if (kind == 1 && HatList.Count == loadedData.UnlockedHats.Count)
+			kind = 2;
+		if (kind == 2 && BackList.Count == loadedData.UnlockedBacks.Count)
+			kind = 1;
 		if (HatList.Count == loadedData.UnlockedHats.Count && BackList.Count == loadedData.UnlockedBacks.Count)
 		{
 			return;
@@ -1348,16 +1347,16 @@ public class GameController : MonoBehaviour
 		this.Coins -= SelectCloth.ClothPrice;
 		am.Play("itemUnlock");
 		List<string> list;
-		if (rd == 1) list = HatList; else list = BackList;
-		List<string> _list;
-		if (rd == 1) _list = loadedData.UnlockedHats; else _list = loadedData.UnlockedBacks;
+		if (kind == 1) list = HatList; else list = BackList;
+		List<string> unlockedList;
+		if (kind == 1) unlockedList = loadedData.UnlockedHats; else unlockedList = loadedData.UnlockedBacks;
 		// Unlocks follow list order: the next item is the one after the last unlocked entry, so
 		// the unlocked lists must be non-empty and in list order.
-		string name = list[list.IndexOf(_list[_list.Count - 1]) + 1];
+		string name = list[list.IndexOf(unlockedList[unlockedList.Count - 1]) + 1];
 		Button button;
-		if (rd == 1) button = SelectCloth.FindButtonForHat(name);
+		if (kind == 1) button = SelectCloth.FindButtonForHat(name);
 		else button = SelectCloth.FindButtonForBack(name);
-		_list.Add(name);
+		unlockedList.Add(name);
 		SelectCloth.ScrollToButton(button);
 		button.interactable = true;
 
@@ -1373,11 +1372,11 @@ public class GameController : MonoBehaviour
 
 	private void ShowRewardOverlay(int amount)
 	{
-		GameObject RewardOverlay = canvas.transform.Find("RewardOverlay").gameObject;
-		RewardOverlay.SetActive(true);
-		RewardOverlay.transform.Find("AmountText").GetComponent<Text>().text = amount.ToString();
-		RewardOverlay.transform.Find("UnlockText").GetComponent<Text>().text = "获取金币!";
-		RewardOverlay.transform.Find("AwesomeButton").gameObject.transform.GetChild(0).GetComponent<Text>().text = "太棒了!";
+		GameObject rewardOverlay = canvas.transform.Find("RewardOverlay").gameObject;
+		rewardOverlay.SetActive(true);
+		rewardOverlay.transform.Find("AmountText").GetComponent<Text>().text = amount.ToString();
+		rewardOverlay.transform.Find("UnlockText").GetComponent<Text>().text = "获取金币!";
+		rewardOverlay.transform.Find("AwesomeButton").GetChild(0).GetComponent<Text>().text = "太棒了!";
 	}
 
 	void Update()
