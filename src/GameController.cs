@@ -69,6 +69,12 @@ public class GameController : MonoBehaviour
 
 	private const int COINS_START_AMOUNT = 50;
 
+	private const int FIRST_LEVEL_TARGET_SCORE = 50;
+
+	private const int MIN_SCORE_BETWEEN_JUMPS = 50;
+
+	private const int MIN_SCORE_TO_REVIVE = 15;
+
 	public enum States { start, play, gameover, revive, win};
 	[HideInInspector]
 	public States State;
@@ -298,7 +304,7 @@ public class GameController : MonoBehaviour
 		// Sets the climb length of the level, 50 + 25 per level above the first. Level 1 gives 50
 		// and level 4 gives 125. Score is clamped to this value and the slider max is set from it
 		// in Start.
-		targetScore = COINS_START_AMOUNT + ((int)currentLevel - 1) * 25;
+		targetScore = FIRST_LEVEL_TARGET_SCORE + ((int)currentLevel - 1) * 25;
 	}
 
 	// Use this for initialization
@@ -988,7 +994,7 @@ public class GameController : MonoBehaviour
 			if(loadPattern.name == "level_jump")
 				lastJump = Score;
 		}
-		else if (UnityEngine.Random.Range(0f, 1f) < 0.1f && Score < targetScore - 30 && Score - lastJump > COINS_START_AMOUNT)
+		else if (UnityEngine.Random.Range(0f, 1f) < 0.1f && Score < targetScore - 30 && Score - lastJump > MIN_SCORE_BETWEEN_JUMPS)
 		{
 			loadPattern = Resources.Load<GameObject>("SpecialLevels/level_jump");
 			lastJump = Score;
@@ -1077,7 +1083,7 @@ public class GameController : MonoBehaviour
 		Debug.Log("ShowReviveScreen");
 		// Revive is offered at most once per run, only with a score of at least 15, and only when
 		// a rewarded ad is ready. Otherwise the run ends.
-		if (revived || Score < GIFT_PROMPT_FREQUENCY || !Ads.inst.IsRewardedAdAvailable())
+		if (revived || Score < MIN_SCORE_TO_REVIVE || !Ads.inst.IsRewardedAdAvailable())
 		{
 			Lose();
 			return;
